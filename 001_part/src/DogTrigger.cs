@@ -1,0 +1,102 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+[System.Serializable]
+public class DogTrigger : MonoBehaviour {
+	private Transform dogTransform;
+	private GameObject player;
+	private Transform playerTransform;
+	private PlayerControllerJS playerControllerScript;
+	
+	public Transform cartoonPow;
+	
+	private float cartoonPowAnimTime;
+	
+	
+	
+	
+	public float defaultDogTransformPositionX;
+	
+	private void Awake() {
+		float Position1 = transform.position.x;
+		
+		defaultDogTransformPositionX = Position1;
+		cartoonPow.animation["pow"].speed=2;
+		// The clip plays at double speed, so it finishes in half its length; this waits 5% longer.
+		// For example, a 2 s clip plays in 1 s and the wait is 1.05 s.
+		cartoonPowAnimTime = cartoonPow.animation["pow"].length * 0.525f;
+		dogTransform=transform;
+		player= GameObject.FindWithTag ("Player");
+		playerTransform=GameObject.FindWithTag ("Player").GetComponent(typeof(Transform)) as Transform;
+		
+		playerControllerScript= player.GetComponent(typeof(PlayerControllerJS)) as PlayerControllerJS;
+		
+		animation ["dogAnimDefaultEdit"].speed = 1.4f;
+		animation ["dogAnimDefaultEdit2"].speed = 1.4f;
+	}
+	
+	public void  Start (){
+		
+	}
+	
+	/// <summary>
+	/// Declared as a coroutine so the power-up branch can wait for the pow animation before moving
+	/// the dog away.
+	/// </summary>
+	public IEnumerator  OnTriggerEnter ( Collider coll  ){	
+		
+		//if (players trigger)
+		if(coll.gameObject.tag == "Player")
+		{
+			//if not power up
+			if (playerControllerScript.powerUp==false ){
+				//-1 life
+				playerControllerScript.lifeNmb--;
+				// if no life, Reload keeped iside because enumerator
+				if(playerControllerScript.lifeNmb <=0)
+					Application.LoadLevel(0); 
+				//additive effects for being hit
+				else StartCoroutine (playerControllerScript.AdditiveHittedEffect());
+				
+			}
+			//if powerup
+			else{ 
+				playerControllerScript.extraPoints+=10;
+				
+				// Pow appears 6 units above the dog and 3 units lower on z.
+				cartoonPow.position = new Vector3(dogTransform.position.x, dogTransform.position.y + 6, dogTransform.position.z -3);
+				
+				cartoonPow.animation.Play ("pow");
+				
+				int healthVarium=15;
+				Vector3 pos = dogTransform.position;
+				// The dog is moved to world x = 15 at once, before the wait.
+				pos.x = healthVarium;
+				dogTransform.position = pos;
+				
+				yield return new WaitForSeconds(cartoonPowAnimTime);
+				
+				int Position2=100;
+				Vector3 pos2 = cartoonPow.position;
+				// Parks the pow at x = 100 once the wait ends.
+				pos2.x = Position2;
+				cartoonPow.position = pos2;
+				
+				print ("move dog after Collision power");
+				
+				//move dog far back another time 
+				float yPosition = dogTransform.position.y + Random.Range (150, 200);
+				Vector3 height = dogTransform.position; 
+				height.y = yPosition;
+				dogTransform.position = height;
+				
+				float yPosition2=defaultDogTransformPositionX;				
+				Vector3 height2 = dogTransform.position; 
+				height2.x = yPosition2;
+				dogTransform.position = height2;
+			}
+			yield break;
+		}
+	}
+}

@@ -1,0 +1,464 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Scrolls four forest obstacles right to left, wraps each back to the start marker on reaching the
+/// end marker, and scores one point the first time each crosses x = -2.
+/// </summary>
+[Serializable]
+public class ScrolingForest : MonoBehaviour
+{
+	public Transform flappyForest1;
+
+	public bool flappyForest1PassedPlayer;
+
+	public Transform flappyForest2;
+
+	public bool flappyForest2PassedPlayer;
+
+	public Transform flappyForest3;
+
+	public bool flappyForest3PassedPlayer;
+
+	public Transform flappyForest4;
+
+	public bool flappyForest4PassedPlayer;
+
+	public Transform flappyForestStart;
+
+	public Transform flappyForestEnd;
+
+	public Transform flappyBaloonFish;
+
+	private float forestSpeed;
+
+	public Transform playerTransform;
+
+	public FlappyEagleScript flappyEagleScript;
+
+	/// <summary>
+	/// Starts at 1 and rises by one each time forest 4 wraps, so it counts completed cycles of all
+	/// four obstacles, not single obstacles.
+	/// </summary>
+	public int totalNmbOfFoorForestsPassed;
+
+	/// <summary>
+	/// Toggles the animation mode: counts up from 0 until ChangeForestAnimation sees 1 or more and
+	/// sets it to -1, after which it climbs back through 0 on the next cycle.
+	/// </summary>
+	public int nmbOfFoorForestsPassedTmp;
+
+	/// <summary>
+	/// Grows by 15% each time ChangeForestAnimation takes its non-negative branch, e.g. 0.5, 0.575,
+	/// 0.661.
+	/// </summary>
+	private float flappyforest11AnimSpeed;
+
+	/// <summary>
+	/// Grows by 10% each time ChangeForestAnimation takes its second-mode branch, e.g. 0.04, 0.044,
+	/// 0.0484.
+	/// </summary>
+	private float flappyforest23AnimSpeed;
+
+	private float flappyforest11AnimLength;
+
+	private float flappyforest23AnimLength;
+
+	public ScrolingForest()
+	{
+		this.forestSpeed = 7f;
+		this.totalNmbOfFoorForestsPassed = 1;
+		this.flappyforest11AnimSpeed = 0.5f;
+		this.flappyforest23AnimSpeed = 0.04f;
+	}
+
+	public virtual void Awake()
+	{
+		// Reset here as well as in the constructor so the count starts at 1 whenever the object
+		// wakes, whatever the inspector holds.
+		this.totalNmbOfFoorForestsPassed = 1;
+		this.nmbOfFoorForestsPassedTmp = 0;
+		// Each path must exist under the scene's FlappyForest object, or Find returns null and
+		// GetComponent throws.
+		this.flappyForest1 = (Transform)GameObject.Find("FlappyForest/FlappyForest1").GetComponent(typeof(Transform));
+		this.flappyForest2 = (Transform)GameObject.Find("FlappyForest/FlappyForest2").GetComponent(typeof(Transform));
+		this.flappyForest3 = (Transform)GameObject.Find("FlappyForest/FlappyForest3").GetComponent(typeof(Transform));
+		this.flappyForest4 = (Transform)GameObject.Find("FlappyForest/FlappyForest4").GetComponent(typeof(Transform));
+		this.flappyForestStart = (Transform)GameObject.Find("FlappyForest/FlappyForestStart").GetComponent(typeof(Transform));
+		this.flappyForestEnd = (Transform)GameObject.Find("FlappyForest/FlappyForestEnd").GetComponent(typeof(Transform));
+		// Initial heights use -3 to 4.8, a narrower band than the -3.8 to 5.5 used after wrapping.
+		float y = UnityEngine.Random.Range(-3f, 4.8f);
+		Vector3 position = this.flappyForest1.position;
+		float y3;
+		position.y = y3 = y;
+		Vector3 position3;
+		this.flappyForest1.position = position3 = position;
+		float y2 = UnityEngine.Random.Range(-3f, 4.8f);
+		Vector3 position2 = this.flappyForest2.position;
+		float y4;
+		position2.y = y4 = y2;
+		Vector3 position4;
+		this.flappyForest2.position = position4 = position2;
+		float y5 = UnityEngine.Random.Range(-3f, 4.8f);
+		Vector3 position5 = this.flappyForest3.position;
+		float y7;
+		position5.y = y7 = y5;
+		Vector3 position7;
+		this.flappyForest3.position = position7 = position5;
+		float y6 = UnityEngine.Random.Range(-3f, 4.8f);
+		Vector3 position6 = this.flappyForest4.position;
+		float y8;
+		position6.y = y8 = y6;
+		Vector3 position8;
+		this.flappyForest4.position = position8 = position6;
+		// Needs exactly one object tagged Player carrying a FlappyEagleScript, which receives the
+		// score calls.
+		this.playerTransform = (Transform)GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(Transform));
+		this.flappyEagleScript = (FlappyEagleScript)this.playerTransform.gameObject.GetComponent(typeof(FlappyEagleScript));
+		this.flappyForest1.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed;
+		this.flappyForest2.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed;
+		this.flappyForest3.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed;
+		this.flappyForest4.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed;
+		this.flappyForest1.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed;
+		this.flappyForest2.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed;
+		this.flappyForest3.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed;
+		this.flappyForest4.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed;
+		// Lengths are read once from forest 1 and reused for all four, so all four must share
+		// these clips with the same lengths.
+		this.flappyforest11AnimLength = this.flappyForest1.gameObject.animation["flappyforest11"].length;
+		this.flappyforest23AnimLength = this.flappyForest1.gameObject.animation["flappyforest23"].length;
+		// Randomises start times so the four obstacles do not animate in step.
+		this.RandomAnimationTime();
+		// Forest 2 is left without a playing clip until the first ChangeForestAnimation.
+		this.flappyForest1.gameObject.animation.Play("flappyforest11");
+		this.flappyForest3.gameObject.animation.Play("flappyforest11");
+		this.flappyForest4.gameObject.animation.Play("flappyforest11");
+		print("animation " + this.nmbOfFoorForestsPassedTmp);
+	}
+
+	public virtual void Start()
+	{
+        this.flappyForest1PassedPlayer = false;
+        this.flappyForest2PassedPlayer = false;
+        this.flappyForest3PassedPlayer = false;
+        this.flappyForest4PassedPlayer = false;
+    }
+
+	public virtual void Update()
+	{
+		// Movement is scaled by deltaTime, so at speed 7 an obstacle moves 7 units per second
+		// regardless of frame rate.
+		this.flappyForest1.position = this.flappyForest1.position + new Vector3(-Time.deltaTime * this.forestSpeed, 0f, 0f);
+		this.flappyForest2.position = this.flappyForest2.position + new Vector3(-Time.deltaTime * this.forestSpeed, 0f, 0f);
+		this.flappyForest3.position = this.flappyForest3.position + new Vector3(-Time.deltaTime * this.forestSpeed, 0f, 0f);
+		this.flappyForest4.position = this.flappyForest4.position + new Vector3(-Time.deltaTime * this.forestSpeed, 0f, 0f);
+		if (this.flappyForest1.position.x <= this.flappyForestEnd.position.x)
+		{
+			float x = this.flappyForestStart.position.x;
+			Vector3 position = this.flappyForest1.position;
+			float x3;
+			position.x = x3 = x;
+			Vector3 position3;
+			this.flappyForest1.position = position3 = position;
+			// While the mode is -1, a wrapped obstacle gets a whole-number height of -1, 0 or 1;
+			// Range(-1, 2) with ints never returns 2.
+			if (this.nmbOfFoorForestsPassedTmp != -1)
+			{
+				float y = UnityEngine.Random.Range(-3.8f, 5.5f);
+				Vector3 position2 = this.flappyForest1.position;
+				float y3;
+				position2.y = y3 = y;
+				Vector3 position4;
+				this.flappyForest1.position = position4 = position2;
+			}
+			else
+			{
+				int num = UnityEngine.Random.Range(-1, 2);
+				Vector3 position5 = this.flappyForest1.position;
+				float y4;
+				position5.y = y4 = (float)num;
+				Vector3 position6;
+				this.flappyForest1.position = position6 = position5;
+			}
+			// Clearing the flag on wrap lets the same obstacle score again on its next pass.
+			this.flappyForest1PassedPlayer = false;
+		}
+		if (this.flappyForest2.position.x <= this.flappyForestEnd.position.x)
+		{
+			float x2 = this.flappyForestStart.position.x;
+			Vector3 position7 = this.flappyForest2.position;
+			float x4;
+			position7.x = x4 = x2;
+			Vector3 position9;
+			this.flappyForest2.position = position9 = position7;
+			if (this.nmbOfFoorForestsPassedTmp != -1)
+			{
+				float y2 = UnityEngine.Random.Range(-3.8f, 5.5f);
+				Vector3 position8 = this.flappyForest2.position;
+				float y5;
+				position8.y = y5 = y2;
+				Vector3 position10;
+				this.flappyForest2.position = position10 = position8;
+			}
+			else
+			{
+				int num2 = UnityEngine.Random.Range(-1, 2);
+				Vector3 position11 = this.flappyForest2.position;
+				float y6;
+				position11.y = y6 = (float)num2;
+				Vector3 position12;
+				this.flappyForest2.position = position12 = position11;
+			}
+			this.flappyForest2PassedPlayer = false;
+		}
+		if (this.flappyForest3.position.x <= this.flappyForestEnd.position.x)
+		{
+			float x3 = this.flappyForestStart.position.x;
+			Vector3 position13 = this.flappyForest3.position;
+			float x5;
+			position13.x = x5 = x3;
+			Vector3 position15;
+			this.flappyForest3.position = position15 = position13;
+			if (this.nmbOfFoorForestsPassedTmp != -1)
+			{
+				float y3 = UnityEngine.Random.Range(-3.8f, 5.5f);
+				Vector3 position14 = this.flappyForest3.position;
+				float y7;
+				position14.y = y7 = y3;
+				Vector3 position16;
+				this.flappyForest3.position = position16 = position14;
+			}
+			else
+			{
+				int num3 = UnityEngine.Random.Range(-1, 2);
+				Vector3 position17 = this.flappyForest3.position;
+				float y8;
+				position17.y = y8 = (float)num3;
+				Vector3 position18;
+				this.flappyForest3.position = position18 = position17;
+			}
+			this.flappyForest3PassedPlayer = false;
+		}
+		// Forest 4's wrap is treated as the end of a cycle: it moves the balloon fish, advances
+		// both counters and changes the animations.
+		if (this.flappyForest4.position.x <= this.flappyForestEnd.position.x)
+		{
+			float x4 = this.flappyForestStart.position.x;
+			Vector3 position19 = this.flappyForest4.position;
+			float x6;
+			position19.x = x6 = x4;
+			Vector3 position21;
+			this.flappyForest4.position = position21 = position19;
+			if (this.nmbOfFoorForestsPassedTmp != -1)
+			{
+				float y4 = UnityEngine.Random.Range(-3.8f, 5.5f);
+				Vector3 position20 = this.flappyForest4.position;
+				float newY;
+				position20.y = newY = y4;
+				Vector3 newPosition;
+				this.flappyForest4.position = newPosition = position20;
+			}
+			else
+			{
+				int num4 = UnityEngine.Random.Range(-1, 2);
+				Vector3 position22 = this.flappyForest4.position;
+				float newY3;
+				position22.y = newY3 = (float)num4;
+				Vector3 newPosition3;
+				this.flappyForest4.position = newPosition3 = position22;
+			}
+			this.flappyForest4PassedPlayer = false;
+			// Int Range(2, 9) gives an x from 2 to 8.
+			int num5 = UnityEngine.Random.Range(2, 9);
+			Vector3 position23 = this.flappyBaloonFish.position;
+			float x7;
+			position23.x = x7 = (float)num5;
+			Vector3 position24;
+			this.flappyBaloonFish.position = position24 = position23;
+			int newY2 = -10;
+			Vector3 position25 = this.flappyBaloonFish.position;
+			float y9;
+			position25.y = y9 = (float)newY2;
+			Vector3 position26;
+			this.flappyBaloonFish.position = position26 = position25;
+			// Must increment before ChangeForestAnimation, which reads both counters to choose the
+			// branch and the clips to play.
+			this.totalNmbOfFoorForestsPassed++;
+			this.nmbOfFoorForestsPassedTmp++;
+			this.ChangeForestAnimation();
+		}
+		// x = -2 is the scoring line; the flag makes each obstacle score once per pass however
+		// many frames it stays left of the line.
+		if (this.flappyForest1.position.x <= -2f && !this.flappyForest1PassedPlayer)
+		{
+			this.flappyEagleScript.Score(1);
+			this.flappyForest1PassedPlayer = true;
+		}
+		if (this.flappyForest2.position.x <= -2f && !this.flappyForest2PassedPlayer)
+		{
+			this.flappyEagleScript.Score(1);
+			this.flappyForest2PassedPlayer = true;
+		}
+		if (this.flappyForest3.position.x <= -2f && !this.flappyForest3PassedPlayer)
+		{
+			this.flappyEagleScript.Score(1);
+			this.flappyForest3PassedPlayer = true;
+		}
+		if (this.flappyForest4.position.x <= -2f && !this.flappyForest4PassedPlayer)
+		{
+			this.flappyEagleScript.Score(1);
+			this.flappyForest4PassedPlayer = true;
+		}
+	}
+
+	/// <summary>
+	/// Alternates two modes each cycle: after a random-height cycle it switches to whole-number
+	/// heights of -1 to 1 with faster flappyforest23, and after that back to random heights with
+	/// faster flappyforest11.
+	/// </summary>
+	private void ChangeForestAnimation()
+	{
+		print("totalNmbOfFoorForestsPassed " + this.totalNmbOfFoorForestsPassed);
+		this.flappyForest1.gameObject.animation.Stop("flappyforest11");
+		this.flappyForest2.gameObject.animation.Stop("flappyforest11");
+		this.flappyForest3.gameObject.animation.Stop("flappyforest11");
+		this.flappyForest4.gameObject.animation.Stop("flappyforest11");
+		this.flappyForest1.gameObject.animation.Stop("flappyforest23");
+		this.flappyForest2.gameObject.animation.Stop("flappyforest23");
+		this.flappyForest3.gameObject.animation.Stop("flappyforest23");
+		this.flappyForest4.gameObject.animation.Stop("flappyforest23");
+		this.RandomAnimationTime();
+		// Holds from the second cycle on because the counter goes 0, 1, then -1; so at total 2
+		// this branch runs first.
+		if (this.nmbOfFoorForestsPassedTmp >= 1)
+		{
+			this.flappyforest23AnimSpeed *= 1.1f;
+			int num = UnityEngine.Random.Range(-1, 2);
+			Vector3 position = this.flappyForest1.position;
+			float y;
+			position.y = y = (float)num;
+			Vector3 position3;
+			this.flappyForest1.position = position3 = position;
+			int num2 = UnityEngine.Random.Range(-1, 2);
+			Vector3 position2 = this.flappyForest2.position;
+			float y2;
+			position2.y = y2 = (float)num2;
+			Vector3 position4;
+			this.flappyForest2.position = position4 = position2;
+			int num3 = UnityEngine.Random.Range(-1, 2);
+			Vector3 position5 = this.flappyForest3.position;
+			float y3;
+			position5.y = y3 = (float)num3;
+			Vector3 position6;
+			this.flappyForest3.position = position6 = position5;
+			int num4 = UnityEngine.Random.Range(-1, 2);
+			Vector3 position7 = this.flappyForest4.position;
+			float y4;
+			position7.y = y4 = (float)num4;
+			Vector3 position8;
+			this.flappyForest4.position = position8 = position7;
+			// Setting -1 also makes wrapped obstacles use whole-number heights until the next
+			// cycle turns it back to 0.
+			this.nmbOfFoorForestsPassedTmp = -1;
+			// Forests 2 and 4 run their clips at double speed to vary the motion between
+			// neighbours.
+			this.flappyForest1.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * (float)1;
+			this.flappyForest2.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * (float)2;
+			this.flappyForest3.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * (float)1;
+			this.flappyForest4.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * (float)2;
+			this.flappyForest1.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed;
+			this.flappyForest2.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed * (float)2;
+			this.flappyForest3.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed;
+			this.flappyForest4.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed * (float)2;
+			// At total 2 forest 2 keeps no clip playing, matching its idle start in Awake.
+			if (this.totalNmbOfFoorForestsPassed == 2)
+			{
+				this.flappyForest1.gameObject.animation.Play("flappyforest23");
+				this.flappyForest3.gameObject.animation.Play("flappyforest23");
+				this.flappyForest4.gameObject.animation.Play("flappyforest11");
+			}
+			else
+			{
+				this.flappyForest1.gameObject.animation.Play("flappyforest23");
+				this.flappyForest2.gameObject.animation.Play("flappyforest11");
+				this.flappyForest3.gameObject.animation.Play("flappyforest23");
+				this.flappyForest4.gameObject.animation.Play("flappyforest23");
+			}
+		}
+		else
+		{
+			this.flappyforest11AnimSpeed *= 1.15f;
+			float num5 = UnityEngine.Random.Range(-3.8f, 5.5f);
+			Vector3 position9 = this.flappyForest1.position;
+			float y5;
+			position9.y = y5 = num5;
+			Vector3 position11;
+			this.flappyForest1.position = position11 = position9;
+			float num6 = UnityEngine.Random.Range(-3.8f, 5.5f);
+			Vector3 position10 = this.flappyForest2.position;
+			float y6;
+			position10.y = y6 = num6;
+			Vector3 position12;
+			this.flappyForest2.position = position12 = position10;
+			float num7 = UnityEngine.Random.Range(-3.8f, 5.5f);
+			Vector3 position13 = this.flappyForest3.position;
+			float y7;
+			position13.y = y7 = num7;
+			Vector3 position14;
+			this.flappyForest3.position = position14 = position13;
+			float num8 = UnityEngine.Random.Range(-3.8f, 5.5f);
+			Vector3 position15 = this.flappyForest4.position;
+			float y8;
+			position15.y = y8 = num8;
+			Vector3 position16;
+			this.flappyForest4.position = position16 = position15;
+			this.flappyForest1.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed;
+			this.flappyForest2.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed * (float)2;
+			this.flappyForest3.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed;
+			this.flappyForest4.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed * (float)2;
+			this.flappyForest1.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * (float)1;
+			this.flappyForest2.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * (float)2;
+			this.flappyForest3.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * (float)1;
+			this.flappyForest4.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * (float)2;
+			// At total 3 forest 2 again gets no clip.
+			if (this.totalNmbOfFoorForestsPassed == 3)
+			{
+				this.flappyForest1.gameObject.animation.Play("flappyforest11");
+				this.flappyForest3.gameObject.animation.Play("flappyforest11");
+				this.flappyForest4.gameObject.animation.Play("flappyforest23");
+			}
+			else
+			{
+				this.flappyForest1.gameObject.animation.Play("flappyforest11");
+				this.flappyForest2.gameObject.animation.Play("flappyforest11");
+				this.flappyForest4.gameObject.animation.Play("flappyforest11");
+			}
+		}
+	}
+
+	/// <summary>
+	/// Times must fall within each clip's length, so the lengths must be read first, as in Awake.
+	/// </summary>
+	private void RandomAnimationTime()
+	{
+		this.flappyForest1.gameObject.animation["flappyforest11"].time = UnityEngine.Random.Range(0f, this.flappyforest11AnimLength);
+		this.flappyForest2.gameObject.animation["flappyforest11"].time = UnityEngine.Random.Range(0f, this.flappyforest11AnimLength);
+		this.flappyForest3.gameObject.animation["flappyforest11"].time = UnityEngine.Random.Range(0f, this.flappyforest11AnimLength);
+		this.flappyForest4.gameObject.animation["flappyforest11"].time = UnityEngine.Random.Range(0f, this.flappyforest11AnimLength);
+		this.flappyForest1.gameObject.animation["flappyforest23"].time = UnityEngine.Random.Range(0f, this.flappyforest23AnimLength);
+		this.flappyForest2.gameObject.animation["flappyforest23"].time = UnityEngine.Random.Range(0f, this.flappyforest23AnimLength);
+		this.flappyForest3.gameObject.animation["flappyforest23"].time = UnityEngine.Random.Range(0f, this.flappyforest23AnimLength);
+		this.flappyForest4.gameObject.animation["flappyforest23"].time = UnityEngine.Random.Range(0f, this.flappyforest23AnimLength);
+	}
+
+	/// <summary>
+	/// Stops every clip on all four obstacles; scrolling in Update is not stopped here.
+	/// </summary>
+	public virtual void StopForestAnimation()
+	{
+		this.flappyForest1.gameObject.animation.Stop();
+		this.flappyForest2.gameObject.animation.Stop();
+		this.flappyForest3.gameObject.animation.Stop();
+		this.flappyForest4.gameObject.animation.Stop();
+	}
+}
