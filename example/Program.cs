@@ -1,0 +1,66 @@
+// The example: the host's part. It registers one game's levels with the engine stand-in, loads
+// level 0, then plays the commands read from standard input, one a line (see README.md).
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        if (args.Length != 1 || !Levels.Games.ContainsKey(args[0]))
+        {
+            Console.Error.WriteLine("usage: example " + string.Join("|", Levels.Games.Keys));
+            return 2;
+        }
+        Levels.Start(args[0]);
+        string line;
+        while (!Engine.quit && (line = Console.ReadLine()) != null)
+        {
+            string[] word = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+            string argument = word.Length > 1 ? word[1] : "";
+            switch (word.Length > 0 ? word[0] : "")
+            {
+                case "": break;
+                case "wait": Engine.Run(Number(argument)); Console.WriteLine(ScreenLine()); break;
+                case "press": Engine.Press(Enum.Parse<KeyCode>(argument)); break;
+                case "release": Engine.Release(Enum.Parse<KeyCode>(argument)); break;
+                case "click": Engine.Click(Point(argument)); break;
+                case "touch": Engine.Touch(Point(argument)); break;
+                case "drag": Engine.Drag(Point(argument)); break;
+                case "lift": Engine.Lift(); break;
+                case "tilt": Engine.Tilt(Vector(argument)); break;
+                default: Console.Error.WriteLine("unknown command: " + line); break;
+            }
+        }
+        return 0;
+    }
+
+    static float Number(string text)
+    {
+        return float.Parse(text, CultureInfo.InvariantCulture);
+    }
+
+    static Vector3 Vector(string text)
+    {
+        float[] n = text.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(Number).ToArray();
+        return new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0);
+    }
+
+    // "X Y", or the name of an object, whose screen point Camera.main gives.
+    static Vector2 Point(string text)
+    {
+        return char.IsDigit(text[0]) ? Vector(text) : Camera.main.WorldToScreenPoint(GameObject.Find(text).transform.position);
+    }
+
+    // The time, the level, where the object tagged Player and Camera.main are, and every active TextMesh.
+    static string ScreenLine()
+    {
+        GameObject player = GameObject.FindWithTag("Player");
+        Camera camera = Camera.main;
+        var texts = GameObject.FindObjectsOfType(typeof(TextMesh)).Cast<TextMesh>().Select(t => " | " + t.name + ": " + t.text);
+        return string.Format(CultureInfo.InvariantCulture, "[{0:F2}s {1}] Player {2} Camera {3}{4}", Time.time, Application.loadedLevelName,
+            player ? player.transform.position.ToString() : "-", camera ? camera.transform.position.ToString() : "-", string.Concat(texts));
+    }
+}

@@ -1,0 +1,46 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The stand-in is one global engine, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts from a fresh engine, no saved settings and no open ad, and builds its level
+// through the example's builders.
+public abstract class Play
+{
+    protected Play()
+    {
+        Engine.Reset();
+        PlayerPrefs.DeleteAll();
+        Chartboost.CBBinding.onBackPressed();
+    }
+
+    protected static GameObject Find(string path)
+    {
+        return GameObject.Find(path);
+    }
+
+    protected static T Get<T>(string path) where T : Component
+    {
+        return GameObject.Find(path).GetComponent<T>();
+    }
+
+    // The screen point of the object so named, through Camera.main, as the example's click NAME.
+    protected static Vector2 At(string name)
+    {
+        return Camera.main.WorldToScreenPoint(GameObject.Find(name).transform.position);
+    }
+
+    protected static void Near(float x, float y, float z, Vector3 actual)
+    {
+        Assert.Equal(x, actual.x, 1);
+        Assert.Equal(y, actual.y, 1);
+        Assert.Equal(z, actual.z, 1);
+    }
+
+    protected static float LastVolume(AudioSource source)
+    {
+        return source.played.Last().volumeScale;
+    }
+}
