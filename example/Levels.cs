@@ -10,6 +10,7 @@ public static class Levels
     public static readonly Dictionary<string, (string name, Action build)[]> Games = new Dictionary<string, (string, Action)[]>
     {
         ["thrusters"] = new (string, Action)[] { ("Thrusters", Thrusters.Build) },
+        ["flappy"] = new (string, Action)[] { ("Intro", Flappy.IntroLevel), ("Main", Flappy.MainLevel) },
     };
 
     // Runs as on the phones these games were made for.

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -37,6 +39,33 @@ public abstract class Play
         Assert.Equal(x, actual.x, 1);
         Assert.Equal(y, actual.y, 1);
         Assert.Equal(z, actual.z, 1);
+    }
+
+    // Frames until the condition holds, at most ten seconds of them.
+    protected static void RunUntil(Func<bool> condition)
+    {
+        for (int n = 0; !condition(); n++)
+        {
+            Assert.True(n < 600, "the condition did not come true in ten seconds");
+            Engine.Frame();
+        }
+    }
+
+    // What the scripts and the stand-ins print while the action runs.
+    protected static string Printed(Action action)
+    {
+        TextWriter console = Console.Out;
+        var printed = new StringWriter();
+        Console.SetOut(printed);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return printed.ToString();
     }
 
     protected static float LastVolume(AudioSource source)
