@@ -123,13 +123,6 @@ public static class Flappy
         menu.cloudsGO = Animated("Clouds", 0, 3, 6);
     }
 
-    static GameObject Animated(string name, float x, float y, float z, GameObject parent = null, string tag = "Untagged")
-    {
-        GameObject go = New(name, x, y, z, parent, tag);
-        go.AddComponent<Animation>();
-        return go;
-    }
-
     static GameObject Button(string name, float x, float y, GameObject parent)
     {
         GameObject button = Animated(name, x, y, 0, parent);

@@ -11,6 +11,7 @@ public static class Levels
     {
         ["thrusters"] = new (string, Action)[] { ("Thrusters", Thrusters.Build) },
         ["flappy"] = new (string, Action)[] { ("Intro", Flappy.IntroLevel), ("Main", Flappy.MainLevel) },
+        ["jet"] = new (string, Action)[] { ("JetIntro", Jet.IntroLevel), ("JetGame", Jet.GameLevel) },
     };
 
     // Runs as on the phones these games were made for.
@@ -25,6 +26,13 @@ public static class Levels
         var go = new GameObject(name) { tag = tag };
         if (parent) go.transform.parent = parent.transform;
         go.transform.localPosition = new Vector3(x, y, z);
+        return go;
+    }
+
+    public static GameObject Animated(string name, float x = 0, float y = 0, float z = 0, GameObject parent = null, string tag = "Untagged")
+    {
+        GameObject go = New(name, x, y, z, parent, tag);
+        go.AddComponent<Animation>();
         return go;
     }
 

@@ -54,11 +54,10 @@ public static class Program
         return char.IsDigit(text[0]) ? Vector(text) : Camera.main.WorldToScreenPoint(GameObject.Find(text).transform.position);
     }
 
-    // The time, the level, where the object tagged Player and Camera.main are, and every active TextMesh.
+    // The time, the level, where the object tagged Player and the Main Camera are, and every active TextMesh.
     static string ScreenLine()
     {
-        GameObject player = GameObject.FindWithTag("Player");
-        Camera camera = Camera.main;
+        GameObject player = GameObject.FindWithTag("Player"), camera = GameObject.Find("Main Camera");
         var texts = GameObject.FindObjectsOfType(typeof(TextMesh)).Cast<TextMesh>().Select(t => " | " + t.name + ": " + t.text);
         return string.Format(CultureInfo.InvariantCulture, "[{0:F2}s {1}] Player {2} Camera {3}{4}", Time.time, Application.loadedLevelName,
             player ? player.transform.position.ToString() : "-", camera ? camera.transform.position.ToString() : "-", string.Concat(texts));

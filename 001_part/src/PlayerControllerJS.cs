@@ -283,6 +283,9 @@ public class PlayerControllerJS : MonoBehaviour
     }
             
     public virtual void Update () {
+        // A finger on the power pad starts a power-up while none runs, so a held finger spends
+        // one stored boost at a time.
+        if (powertouchPad.IsFingerDown() && !powerUp) StartCoroutine(PowerUp());
         // Eases the filtered tilt toward the raw reading by deltaTime/smooth each frame. With
         // smooth 0.5 at 60 fps that is about 3.3% per frame; if a frame takes longer than smooth,
         // the factor clamps to 1 and the raw value is taken at once.

@@ -15,7 +15,7 @@ public class WallTrigger : MonoBehaviour {
     { 
         if (player.gameObject.tag == "Player")
         {
-
+			(player.gameObject.GetComponent(typeof(JetGameManager)) as JetGameManager).MoveLeftWAll(firstWall);
 		}
     }
 }
