@@ -12,6 +12,7 @@ public static class Levels
         ["thrusters"] = new (string, Action)[] { ("Thrusters", Thrusters.Build) },
         ["flappy"] = new (string, Action)[] { ("Intro", Flappy.IntroLevel), ("Main", Flappy.MainLevel) },
         ["jet"] = new (string, Action)[] { ("JetIntro", Jet.IntroLevel), ("JetGame", Jet.GameLevel) },
+        ["car"] = new (string, Action)[] { ("Car", Car.Build) },
     };
 
     // Runs as on the phones these games were made for.

@@ -54,12 +54,17 @@ public static class Program
         return char.IsDigit(text[0]) ? Vector(text) : Camera.main.WorldToScreenPoint(GameObject.Find(text).transform.position);
     }
 
-    // The time, the level, where the object tagged Player and the Main Camera are, and every active TextMesh.
+    // Objects whose place the screen line shows, where the level has them.
+    static readonly string[] Shown = { "Main Camera", "STAZA1prefab", "STAZA2prefab" };
+
+    // The time, the level, where the object tagged Player and the objects above are, and every
+    // active TextMesh.
     static string ScreenLine()
     {
-        GameObject player = GameObject.FindWithTag("Player"), camera = GameObject.Find("Main Camera");
+        GameObject player = GameObject.FindWithTag("Player");
+        var places = Shown.Select(GameObject.Find).Where(o => o).Select(o => " | " + o.name + " " + o.transform.position);
         var texts = GameObject.FindObjectsOfType(typeof(TextMesh)).Cast<TextMesh>().Select(t => " | " + t.name + ": " + t.text);
-        return string.Format(CultureInfo.InvariantCulture, "[{0:F2}s {1}] Player {2} Camera {3}{4}", Time.time, Application.loadedLevelName,
-            player ? player.transform.position.ToString() : "-", camera ? camera.transform.position.ToString() : "-", string.Concat(texts));
+        return string.Format(CultureInfo.InvariantCulture, "[{0:F2}s {1}] Player {2}{3}{4}", Time.time, Application.loadedLevelName,
+            player ? player.transform.position.ToString() : "-", string.Concat(places), string.Concat(texts));
     }
 }
