@@ -89,12 +89,16 @@ public class CarTests : Play
         Assert.Equal(20, Segment(2).position.x);
 
         var trigger1 = Get<TriggerLevel>("STAZA1prefab/Trigger");
+        var collider2 = Get<MeshCollider>("STAZA2prefab" + Top);
+        Mesh mesh2 = collider2.sharedMesh;
         Stick(-80);
         RunUntil(() => trigger1.triggerCounter == 2);
         Assert.Equal(20, Segment(2).position.x);
+        Assert.Same(mesh2, collider2.sharedMesh);
         RunUntil(() => Segment(1).position.x == 40);
         RunUntil(() => Segment(2).position.x == 60);
         Assert.Equal(4, trigger1.triggerCounter);
+        Assert.NotSame(mesh2, collider2.sharedMesh);
     }
 
     [Fact]

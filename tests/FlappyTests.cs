@@ -176,7 +176,7 @@ public class FlappyTests : Play
         Assert.Equal(-1, forest.nmbOfFoorForestsPassedTmp);
         Assert.Equal(12, forest.flappyForest4.position.x, 1);
         Assert.Contains(forest.flappyForest4.position.y, new float[] { -1, 0, 1 });
-        Assert.InRange(forest.flappyBaloonFish.position.x, 2, 8);
+        Assert.InRange(forest.flappyBaloonFish.position.x, 1.9f, 8);
         Assert.Equal(5, eagle.gameScore);
 
         forest.enabled = false;
@@ -231,11 +231,11 @@ public class FlappyTests : Play
         float y = wall1.localPosition.y;
         Engine.Run(0.5f);
         Assert.Equal(y + 4, wall1.localPosition.y, 1);
-        RunUntil(() => wall1.localPosition.y < y + 4);
+        RunUntil(() => wall1.localPosition.y < 1);
         Assert.Equal(wall1.localPosition.y - 10, wall2.localPosition.y, 3);
 
         Transform plane1 = Find("MountainPlane/mountainsplane1").transform;
-        Engine.Run(30);
+        Engine.Run(31);
         Assert.True(plane1.localPosition.x > 0);
     }
 

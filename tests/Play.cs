@@ -14,6 +14,7 @@ public abstract class Play
     protected Play()
     {
         Engine.Reset();
+        UnityEngine.Random.seed = 1;
         PlayerPrefs.DeleteAll();
         Chartboost.CBBinding.onBackPressed();
     }
