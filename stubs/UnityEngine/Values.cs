@@ -239,7 +239,7 @@ namespace UnityEngine
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-    public enum KeyCode { None, Space, Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
+    public enum KeyCode { Space, Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
 
     public enum RuntimePlatform { LinuxPlayer, Android }
 }
