@@ -40,10 +40,10 @@ public static class Jet
         controller.magnetoCollider = New("Magnet", parent: player);
         Box(controller.magnetoCollider, 6, 6, 10, true);
         controller.magnetoCollider.SetActive(false);
-        controller.jetDown = Thruster("JetDown", player);
-        controller.jetDownExtra = Thruster("JetDownExtra", player);
-        controller.jetLeft = Thruster("JetLeft", player);
-        controller.jetRight = Thruster("JetRight", player);
+        controller.jetDown = Thruster("JetDown", player, 5);
+        controller.jetDownExtra = Thruster("JetDownExtra", player, 5);
+        controller.jetLeft = Thruster("JetLeft", player, 5);
+        controller.jetRight = Thruster("JetRight", player, 5);
         controller.cartoonPowCat = Animated("CartoonPowCat").transform;
         controller.cartoonPowCatPurr = Animated("CartoonPowCatPurr").transform;
         controller.scoreTextMesh = New("Score", 0, 4).AddComponent<TextMesh>();
@@ -116,15 +116,6 @@ public static class Jet
         joystick.bg = pad;
         joystick.deadzone = 0.2f;
         return joystick;
-    }
-
-    static JetController Thruster(string name, GameObject player)
-    {
-        GameObject jet = New(name, parent: player);
-        jet.AddComponent<ParticleEmitter>();
-        var controller = jet.AddComponent<JetController>();
-        controller.thrustPower = 5;
-        return controller;
     }
 
     static Transform Wall(string name, float x, float y)

@@ -45,6 +45,16 @@ public static class Levels
         return box;
     }
 
+    // A jet on the player: its flame and its JetController.
+    public static JetController Thruster(string name, GameObject player, float thrustPower)
+    {
+        GameObject jet = New(name, parent: player);
+        jet.AddComponent<ParticleEmitter>();
+        var controller = jet.AddComponent<JetController>();
+        controller.thrustPower = thrustPower;
+        return controller;
+    }
+
     public static AudioClip Clip(string name)
     {
         return new AudioClip { name = name };

@@ -12,9 +12,9 @@ public static class Thrusters
         player.AddComponent<Rigidbody>();
         player.AddComponent<AudioSource>().clip = Clip("bump");
         Box(player, 1, 1);
-        controller.jetDown = Jet("JetDown", player, 20);
-        controller.jetLeft = Jet("JetLeft", player, 10);
-        controller.jetRight = Jet("JetRight", player, 10);
+        controller.jetDown = Thruster("JetDown", player, 20);
+        controller.jetLeft = Thruster("JetLeft", player, 10);
+        controller.jetRight = Thruster("JetRight", player, 10);
 
         Box(New("Ground", 0, -0.5f), 200, 1, 10);
         New("Bar", 4, 4).AddComponent<RotatingBar>();
@@ -25,14 +25,5 @@ public static class Thrusters
         var dump = main.AddComponent<CameraDump>();
         dump.cameraVisa = true;
         dump.backGroundCamera = background;
-    }
-
-    static JetController Jet(string name, GameObject player, float thrustPower)
-    {
-        GameObject jet = New(name, parent: player);
-        jet.AddComponent<ParticleEmitter>();
-        var controller = jet.AddComponent<JetController>();
-        controller.thrustPower = thrustPower;
-        return controller;
     }
 }
