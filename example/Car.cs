@@ -1,5 +1,5 @@
 // The car level. The track is two segments 20 long that leapfrog along x. The joystick sits apart
-// at x = 100 and is read through its GUICamera, which carries the MainCamera tag so that
+// at y = 100, far above the track, and is read through its GUICamera, which carries the MainCamera tag so that
 // `touch bg` finds it; the pad shows at screen point (120, 100).
 using UnityEngine;
 using static Levels;
@@ -21,7 +21,7 @@ public static class Car
         Wheel("TireFront", 0.8f, player);
         Wheel("TireBack", -0.8f, player);
 
-        GameObject joystick = New("Joystick", 100);
+        GameObject joystick = New("Joystick", 0, 100);
         GameObject knob = New("joystickPlane", parent: joystick);
         GameObject bg = New("bg", parent: joystick);
         Box(bg, 2, 2);

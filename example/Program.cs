@@ -24,11 +24,11 @@ public static class Program
             {
                 case "": break;
                 case "wait": Engine.Run(Number(argument)); Console.WriteLine(ScreenLine()); break;
-                case "press": Engine.Press(Enum.Parse<KeyCode>(argument)); break;
-                case "release": Engine.Release(Enum.Parse<KeyCode>(argument)); break;
-                case "click": Engine.Click(Point(argument)); break;
-                case "touch": Engine.Touch(Point(argument)); break;
-                case "drag": Engine.Drag(Point(argument)); break;
+                case "press": Key(argument, Engine.Press); break;
+                case "release": Key(argument, Engine.Release); break;
+                case "click": Point(argument, Engine.Click); break;
+                case "touch": Point(argument, Engine.Touch); break;
+                case "drag": Point(argument, Engine.Drag); break;
                 case "lift": Engine.Lift(); break;
                 case "tilt": Engine.Tilt(Vector(argument)); break;
                 default: Console.Error.WriteLine("unknown command: " + line); break;
@@ -48,10 +48,21 @@ public static class Program
         return new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0);
     }
 
-    // "X Y", or the name of an object, whose screen point Camera.main gives.
-    static Vector2 Point(string text)
+    // Hands the key on, or reports one that KeyCode does not hold.
+    static void Key(string text, Action<KeyCode> input)
     {
-        return char.IsDigit(text[0]) ? Vector(text) : Camera.main.WorldToScreenPoint(GameObject.Find(text).transform.position);
+        if (Enum.TryParse(text, out KeyCode key) && Enum.IsDefined(key)) input(key);
+        else Console.Error.WriteLine("unknown key: " + text);
+    }
+
+    // Hands on "X Y", or the screen point that Camera.main gives for the named active object;
+    // a name that no active object holds is reported.
+    static void Point(string text, Action<Vector2> input)
+    {
+        if (char.IsDigit(text[0])) { input(Vector(text)); return; }
+        GameObject named = GameObject.Find(text);
+        if (named) input(Camera.main.WorldToScreenPoint(named.transform.position));
+        else Console.Error.WriteLine("no active object named " + text);
     }
 
     // Objects whose place the screen line shows, where the level has them.

@@ -99,6 +99,7 @@ public class CarTests : Play
         RunUntil(() => Segment(2).position.x == 60);
         Assert.Equal(4, trigger1.triggerCounter);
         Assert.NotSame(mesh2, collider2.sharedMesh);
+        RunUntil(() => Segment(1).position.x == 120);
     }
 
     [Fact]
