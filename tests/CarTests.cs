@@ -42,14 +42,18 @@ public class CarTests : Play
         Assert.NotEqual(0, Find("Player/TireBack/TireBack/guma").transform.rotation.eulerAngles.z);
 
         Engine.Press(KeyCode.LeftArrow);
-        Assert.Equal(330, Find("Player/TireFront/TireFront").transform.localRotation.eulerAngles.y, 1);
+        Assert.Equal(240, Find("Player/TireFront/TireFront").transform.localRotation.eulerAngles.y, 1);
 
         Engine.Drag(new Vector2(At("bg").x + 40, At("bg").y));
         Engine.Frame();
         Assert.Equal(3, back.brakeTorque, 3);
+        Assert.Equal(0, back.motorTorque);
         pitch = car.audio.pitch;
         Engine.Frame();
         Assert.True(car.audio.pitch < pitch);
+        Engine.Drag(new Vector2(At("bg").x - 40, At("bg").y));
+        Engine.Frame();
+        Assert.Equal(0, back.brakeTorque);
     }
 
     [Fact]
@@ -103,12 +107,15 @@ public class CarTests : Play
     }
 
     [Fact]
-    public void ThePitchStopsRisingAt5AndTheKnobAtCentreLeavesNoTorque()
+    public void ThePitchStopsRisingAt5AndFallingAtItsStartAndTheKnobAtCentreLeavesNoTorque()
     {
         car.audio.pitch = 4.99f;
         Stick(-40);
         Engine.Run(1);
         Assert.InRange(car.audio.pitch, 5, 5.02f);
+        Engine.Drag(new Vector2(At("bg").x + 40, At("bg").y));
+        Engine.Run(6);
+        Assert.InRange(car.audio.pitch, 1.98f, 2);
         Engine.Lift();
         Engine.Frame();
         Assert.Equal(0, back.motorTorque);

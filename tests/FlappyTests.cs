@@ -237,6 +237,8 @@ public class FlappyTests : Play
         Transform plane1 = Find("MountainPlane/mountainsplane1").transform;
         Engine.Run(31);
         Assert.True(plane1.localPosition.x > 0);
+        Engine.Run(31);
+        Assert.True(Find("MountainPlane/mountainsplane2").transform.localPosition.x > 0);
     }
 
     [Fact]

@@ -277,7 +277,7 @@ public class JetTests : Play
     }
 
     [Fact]
-    public void VerticalSwipesAreIgnoredDuringAPowerUpAndWithoutBoostsThePadDoesNothing()
+    public void VerticalSwipesAreIgnoredDuringAPowerUpOrEndInItWithoutCuttingItAndWithoutBoostsThePadDoesNothing()
     {
         Fly("TiltPad");
         cat.StartCoroutine(cat.PowerUp());
@@ -285,6 +285,16 @@ public class JetTests : Play
         Swipe(0, -200);
         Assert.False(cat.isVerticalUpSwipe || cat.isVerticalDownSwipe);
         Assert.Equal(26, Climb(1), 1);
+
+        foreach (float dy in new[] { 200f, -200f })
+        {
+            Engine.Run(2.5f);
+            Swipe(0, dy);
+            Engine.Frame();
+            cat.StartCoroutine(cat.PowerUp());
+            Engine.Run(0.6f);
+            Assert.Equal(dy > 0 ? 31 : 21, Climb(1), 1);
+        }
 
         Engine.Run(3);
         cat.extraBoost = 0;

@@ -76,12 +76,14 @@ public class MountainPlane : MonoBehaviour
             {
                 if ((!(mountainPlain1.localPosition.x > mountain1StartPosX) && canMountain2))
                 {
-                    var theMountain1StartPosX3 = mountain1StartPosX;
+                    var theMountain2StartPosX3 = mountain2StartPosX;
                     var mountainPlainPosition6 = mountainPlain2.localPosition;
-                    mountainPlainPosition6.x = theMountain1StartPosX3;
+                    mountainPlainPosition6.x = theMountain2StartPosX3;
                     mountainPlain2.localPosition = mountainPlainPosition6;
                     mountain1isRight = false;
                     mountain2isRight = true;
+                    canMountain2 = false;
+                    canMountain1 = true;
                 }
                 else
                 {

@@ -130,6 +130,7 @@ public class PlayerControllerJS : MonoBehaviour
             
     public virtual System.Collections.IEnumerator AdditiveHittedEffect () {
         StartCoroutine(PowEffect());
+        jetCatAdditive.gameObject.SetActive(true);
         jetCatAdditive.position = new Vector3(jetTransform.position.x, jetCatAdditive.position.y, jetCatAdditive.position.z);
         yield return new WaitForSeconds(0.1f);
         jetCatAdditive.position = new Vector3(100, jetCatAdditive.position.y, jetCatAdditive.position.z);
@@ -193,6 +194,7 @@ public class PlayerControllerJS : MonoBehaviour
             jetDown.thrustEnabled = false;
             jetPackCoinEffectPowerUp.position = new Vector3(jetTransform.position.x, jetPackCoinEffectPowerUp.position.y, jetPackCoinEffectPowerUp.position.z);
             jetPackCoinEffectPowerUp.gameObject.animation.Play("hitEffectRotateScale");
+            jetCatAdditive.gameObject.SetActive(true);
             jetCatAdditive.position = new Vector3(jetTransform.position.x, jetCatAdditive.position.y, jetCatAdditive.position.z);
             yield return new WaitForSeconds(3.0f);
             jetKinematicSpeedY = defaultJetKinematicSpeedY;
@@ -235,14 +237,14 @@ public class PlayerControllerJS : MonoBehaviour
     }
             
     public virtual System.Collections.IEnumerator VerticalUpSwipe () {
-        // Vertical swipes are ignored during a power-up, so they cannot reset the boosted speed to
-        // the default partway through.
+        // Vertical swipes are ignored during a power-up, and one that ends during a power-up leaves
+        // the speed as it is, so neither resets the boosted speed to the default partway through.
         if (!powerUp) {
             isVerticalUpSwipe = true;
             jetKinematicSpeedY += 5;
             jetDownExtra.thrustEnabled = true;
             yield return new WaitForSeconds(0.5f);
-            jetKinematicSpeedY = defaultJetKinematicSpeedY;
+            if (!powerUp) jetKinematicSpeedY = defaultJetKinematicSpeedY;
             jetDownExtra.thrustEnabled = false;
             isVerticalUpSwipe = false;
         }
@@ -255,7 +257,7 @@ public class PlayerControllerJS : MonoBehaviour
             // Slows the kinematic climb from 10 to 5 by default for 0.5 s.
             jetKinematicSpeedY -= 5;
             yield return new WaitForSeconds(0.5f);
-            jetKinematicSpeedY = defaultJetKinematicSpeedY;
+            if (!powerUp) jetKinematicSpeedY = defaultJetKinematicSpeedY;
             isVerticalDownSwipe = false;
             jetDown.thrustEnabled = true;
         }

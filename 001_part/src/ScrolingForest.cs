@@ -431,6 +431,7 @@ public class ScrolingForest : MonoBehaviour
 			{
 				this.flappyForest1.gameObject.animation.Play("flappyforest11");
 				this.flappyForest2.gameObject.animation.Play("flappyforest11");
+				this.flappyForest3.gameObject.animation.Play("flappyforest11");
 				this.flappyForest4.gameObject.animation.Play("flappyforest11");
 			}
 		}

@@ -82,6 +82,7 @@ public class SimpleCar : MonoBehaviour {
 			// gives 50.
 			float min=-moveTouchPad.localPosition.x*drive;
 			colls[1].motorTorque = min; 
+			colls[1].brakeTorque = 0;
 			//Auto pojacavanje zvuka
 			if (audio.pitch < 5){
 			// Pitch rises by startingPitch/timeToDecrease per second (2/3 with the defaults), and
@@ -93,14 +94,17 @@ public class SimpleCar : MonoBehaviour {
 		else if (moveTouchPad.localPosition.x>0){ 
 			float maks=moveTouchPad.localPosition.x*bcdrive;
 			colls[1].brakeTorque = maks;
+			colls[1].motorTorque = 0;
 			//Auto smanjivanje zvuka 
+			if (audio.pitch > startingPitch){
 			audio.pitch=audio.pitch-Time.deltaTime*startingPitch/timeToDecrease;
+			}
 		}
 	 
 		float steer = Input.GetAxis("Horizontal") * maxSteer; 
 		//levi desni kotaèi
 		Quaternion steerangle = Quaternion.Euler(0, steer, 0);
-		wheels[0].localRotation=steerangle;
+		wheels[0].localRotation=Quaternion.Euler(0, -90, 0)*steerangle;
 		wheels[1].localRotation=steerangle;
 
 		//hard editanje kotaèa 
