@@ -1,4 +1,4 @@
-// The thrusters level (002_part, with CameraDump in its side-scroller mode).
+// The thrusters level (PlayerController and RotatingBar, with CameraDump in its side-scroller mode).
 using UnityEngine;
 using static Levels;
 

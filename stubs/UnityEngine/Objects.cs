@@ -1,6 +1,6 @@
 // Engine stand-in (not the engine): objects, components, behaviours and transforms, with only the
-// members that the scripts in 001_part and 002_part call, each doing the plain thing. The frame
-// loop that drives them is in Engine.cs.
+// members that the scripts in src/ call, each doing the plain thing. The frame loop that drives
+// them is in Engine.cs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
