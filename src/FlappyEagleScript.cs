@@ -59,11 +59,9 @@ public class FlappyEagleScript : MonoBehaviour {
 			isDead = true;
 			audio.PlayOneShot(floorKick);
 			mainCameraGO.animation.Play("CameraShake");
-			ScrolingFloor scrolingFloor= null; 
-			scrolingFloor = scrolingFloorGO.GetComponent(typeof(ScrolingFloor)) as ScrolingFloor;
+			ScrolingFloor scrolingFloor = scrolingFloorGO.GetComponent(typeof(ScrolingFloor)) as ScrolingFloor;
 			scrolingFloor.enabled = false;
-			ScrolingForest scrolingForest= null; 
-			scrolingForest = scrolingForestGO.GetComponent(typeof(ScrolingForest)) as ScrolingForest;
+			ScrolingForest scrolingForest = scrolingForestGO.GetComponent(typeof(ScrolingForest)) as ScrolingForest;
 			// The forest is stopped only while enabled, so a floor hit that follows a tree hit
 			// does not stop it twice.
 			if(scrolingForest.enabled){
@@ -123,11 +121,9 @@ public class FlappyEagleScript : MonoBehaviour {
 			audio.PlayOneShot(forestKick);
 			audio.PlayOneShot(forestKick2);
 			mainCameraGO.animation.Play("CameraShake");
-			ScrolingFloor scrolingFloor= null; 
-			scrolingFloor = scrolingFloorGO.GetComponent(typeof(ScrolingFloor)) as ScrolingFloor;
+			ScrolingFloor scrolingFloor = scrolingFloorGO.GetComponent(typeof(ScrolingFloor)) as ScrolingFloor;
 			scrolingFloor.enabled = false;
-			ScrolingForest scrolingForest= null; 
-			scrolingForest = scrolingForestGO.GetComponent(typeof(ScrolingForest)) as ScrolingForest;
+			ScrolingForest scrolingForest = scrolingForestGO.GetComponent(typeof(ScrolingForest)) as ScrolingForest;
 			if(scrolingForest.enabled){
 				scrolingForest.StopForestAnimation();
 				mountainPlane.enabled = false;
@@ -182,10 +178,9 @@ public class FlappyEagleScript : MonoBehaviour {
 	}
 	
 	public virtual void  Awake (){
-		float maxFR = 60.0f;
 		Time.timeScale = 1;
 		flappyGameManager = GameObject.Find("GameCenter").GetComponent(typeof(FlappyGameManager)) as FlappyGameManager;
-		Application.targetFrameRate = (int) maxFR;
+		Application.targetFrameRate = 60;
 		defaultspeedY = speedY;
 		defrotationSpeedUp = rotationSpeedUp;
 		defrotationSpeedDown = rotationSpeedDown;

@@ -57,7 +57,7 @@ public class FlappyMainMenu : MonoBehaviour
         // returns null otherwise and the later FadeToBlack call fails.
         flappyGameManagerScript = GameObject.Find("GameCenter").GetComponent(typeof(FlappyGameManager)) as FlappyGameManager;
         /////NEW FIXED WIDTH & HEIGHT//////
-        var screenProportion = ((float) Screen.width) * 1f / (((float) Screen.height) * 1f);
+        var screenProportion = Screen.width * 1f / (Screen.height * 1f);
         // Rounds the aspect to two decimals so near matches compare equal, e.g. 720x1280 gives
         // 0.5625, which rounds to 0.56.
         var roundedScreenProportion = Mathf.Round(screenProportion * 100f) / 100f;
@@ -65,38 +65,33 @@ public class FlappyMainMenu : MonoBehaviour
         // if a screen matches several, the last matching block wins.
         if (((((Screen.width == 240) && (Screen.height == 320)) || ((Screen.width == 480) && (Screen.height == 640))) || ((Screen.width == 768) && (Screen.height == 1024))) || (((Screen.width == 1152) && (Screen.height == 1536)) || (((Screen.width == 1536) && (Screen.height == 2048)) || (roundedScreenProportion == .75f))))
         {
-            var pauseNewZvalue = 6.893198f;
             var pausePosition = pauseGO.transform.localPosition;
-            pausePosition.z = pauseNewZvalue;
+            pausePosition.z = 6.893198f;
             pauseGO.transform.localPosition = pausePosition;
         }
         if (((((Screen.width == 240) && (Screen.height == 400)) || ((Screen.width == 480) && (Screen.height == 800))) || ((Screen.width == 768) && (Screen.height == 1280))) || (((Screen.width == 1152) && (Screen.height == 1920)) || (((Screen.width == 1536) && (Screen.height == 2560)) || ((roundedScreenProportion == .6f) || (roundedScreenProportion == .6f)))))
         {
-            var pauseNewZvalue1 = 5.546462f;
-            var pausePosition2 = pauseGO.transform.localPosition;
-            pausePosition2.z = pauseNewZvalue1;
-            pauseGO.transform.localPosition = pausePosition2;
+            var pausePosition = pauseGO.transform.localPosition;
+            pausePosition.z = 5.546462f;
+            pauseGO.transform.localPosition = pausePosition;
         }
         if ((((Screen.width == 240) && (Screen.height == 432)) || ((Screen.width == 480) && (Screen.height == 854))) || (((Screen.width == 1080) && (Screen.height == 1920)) || (roundedScreenProportion == .56f)))
         {
-            var pauseNewZvalue2 = 4.933601f;
-            var pausePosition4 = pauseGO.transform.localPosition;
-            pausePosition4.z = pauseNewZvalue2;
-            pauseGO.transform.localPosition = pausePosition4;
+            var pausePosition = pauseGO.transform.localPosition;
+            pausePosition.z = 4.933601f;
+            pauseGO.transform.localPosition = pausePosition;
         }
         if ((((Screen.width == 800) && (Screen.height == 1280)) || ((Screen.width == 1200) && (Screen.height == 1920))) || (((Screen.width == 1600) && (Screen.height == 2560)) || ((roundedScreenProportion == .63f) || (roundedScreenProportion == .62f))))
         {
-            var pauseNewZvalue3 = 5.729461f;
-            var pausePosition6 = pauseGO.transform.localPosition;
-            pausePosition6.z = pauseNewZvalue3;
-            pauseGO.transform.localPosition = pausePosition6;
+            var pausePosition = pauseGO.transform.localPosition;
+            pausePosition.z = 5.729461f;
+            pauseGO.transform.localPosition = pausePosition;
         }
         if (((Screen.width == 600) && (Screen.height == 1024)) || ((roundedScreenProportion == .58f) || (roundedScreenProportion == .59f)))
         {
-            var pauseNewZvalue4 = 5.386373f;
-            var pausePosition8 = pauseGO.transform.localPosition;
-            pausePosition8.z = pauseNewZvalue4;
-            pauseGO.transform.localPosition = pausePosition8;
+            var pausePosition = pauseGO.transform.localPosition;
+            pausePosition.z = 5.386373f;
+            pauseGO.transform.localPosition = pausePosition;
         }
         // Menu taps are ignored for the first 0.2 seconds, so a touch carried over from the
         // previous scene does not start a game.
@@ -179,10 +174,9 @@ public class FlappyMainMenu : MonoBehaviour
                         pauseMenu = true;
                         // Z of 0 brings the pause menu into view; UnPauseGame moves it back to 100
                         // to hide it.
-                        var theBeginingZ4 = 0;
-                        var pausePosition10 = pauseMenuGO.transform.localPosition;
-                        pausePosition10.z = theBeginingZ4;
-                        pauseMenuGO.transform.localPosition = pausePosition10;
+                        var pauseMenuPosition = pauseMenuGO.transform.localPosition;
+                        pauseMenuPosition.z = 0;
+                        pauseMenuGO.transform.localPosition = pauseMenuPosition;
                         PauseGame();
                     }
                 }
@@ -237,10 +231,9 @@ public class FlappyMainMenu : MonoBehaviour
         pauseMenu = false;
         Time.timeScale = 1f;
         audio.PlayOneShot(buttonClick);
-        var theBeginingZ5 = 100;
-        var pausePosition12 = pauseMenuGO.transform.localPosition;
-        pausePosition12.z = theBeginingZ5;
-        pauseMenuGO.transform.localPosition = pausePosition12;
+        var pauseMenuPosition = pauseMenuGO.transform.localPosition;
+        pauseMenuPosition.z = 100;
+        pauseMenuGO.transform.localPosition = pauseMenuPosition;
         touchControls.SetActive(true);
     }
 
@@ -298,14 +291,14 @@ public class FlappyMainMenu : MonoBehaviour
         // the first frame.
         flappyEagleScript.Score(0);
         StartCoroutine(flappyEagleScript.Taped());
-        var pausePosition14 = playGO.position;
+        var playPosition = playGO.position;
         // Moves the play button 100 units along x, out of view, rather than deactivating it.
-        pausePosition14.x = pausePosition14.x + 100;
-        playGO.position = pausePosition14;
+        playPosition.x = playPosition.x + 100;
+        playGO.position = playPosition;
         pauseGO.SetActive(true);
-        var theBeginingPos3 = gui3Dicons.position;
-        theBeginingPos3.x = theBeginingPos3.x + 100;
-        gui3Dicons.position = theBeginingPos3;
+        var iconsPosition = gui3Dicons.position;
+        iconsPosition.x = iconsPosition.x + 100;
+        gui3Dicons.position = iconsPosition;
         // The scrolling forest and cloud animation start 0.6 seconds after play begins.
         yield return new WaitForSeconds(.6f);
         ScroolingForestGO.SetActive(true);
@@ -317,16 +310,12 @@ public class FlappyMainMenu : MonoBehaviour
         // Captures the current volume of every AudioSource and appends it to defaultSoundVolumes,
         // so calling this twice adds a second set. The music volume is recorded on its own.
         var sounds = GameObject.FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
-        AudioSource[] tmp = null;
-        tmp = new AudioSource[sounds.Length];
-        var volumeCount = tmp.Length;
-        var tmp1 = new float[volumeCount];
+        var volumes = new float[sounds.Length];
         for (var i = 0; i < sounds.Length; i++)
         {
-            var theSoundVolume = sounds[i].volume;
-            tmp1[i] = theSoundVolume;
+            volumes[i] = sounds[i].volume;
         }
-        defaultSoundVolumes = (float[]) Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(float), defaultSoundVolumes, tmp1);
+        defaultSoundVolumes = (float[]) Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(float), defaultSoundVolumes, volumes);
         defaultMusicVolume = musicAudioSource.volume;
     }
 

@@ -53,8 +53,7 @@ public class FlappyTouchControls : MonoBehaviour
                             print("1 tapCount");
                             canTouch = false;
                         }
-                        Touch t = touch;
-                        if ((t.phase == TouchPhase.Began))
+                        if ((touch.phase == TouchPhase.Began))
                         {
                             // Only the Began phase triggers a flap, so holding a finger down gives
                             // one flap.
@@ -63,14 +62,14 @@ public class FlappyTouchControls : MonoBehaviour
                         }
                         else
                         {
-                            if ((t.phase == TouchPhase.Canceled))
+                            if ((touch.phase == TouchPhase.Canceled))
                             {
                                 isTouch = false;
                                 canTouch = true;
                             }
                             else
                             {
-                                if ((t.phase == TouchPhase.Ended))
+                                if ((touch.phase == TouchPhase.Ended))
                                 {
                                     canTouch = true;
                                 }

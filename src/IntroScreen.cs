@@ -10,13 +10,12 @@ public class IntroScreen : MonoBehaviour
 
     public virtual void Awake()
     {
-        var theTemporary_Variable = this;
         Application.targetFrameRate = 60;
         // The intro scene's name is recorded, but loading uses build index 1, so the main level
         // must stay at that index in the build settings.
         introLevel = Application.loadedLevelName;
         gameManager = GameObject.Find("GameCenter").GetComponent(typeof(FlappyGameManager)) as FlappyGameManager;
-        StartCoroutine(theTemporary_Variable.LoadMainLevel());
+        StartCoroutine(LoadMainLevel());
     }
 
     public virtual void Start()

@@ -42,13 +42,11 @@ public class MountainPlane : MonoBehaviour
             {
                 mountain2isRight = false;
                 mountain1isRight = true;
-                var theMountain2StartPosX = mountain2StartPosX;
                 var mountainPlainPosition = mountainPlain1.localPosition;
-                mountainPlainPosition.x = theMountain2StartPosX;
+                mountainPlainPosition.x = mountain2StartPosX;
                 mountainPlain1.localPosition = mountainPlainPosition;
-                var theMountain1StartPosX = mountain1StartPosX;
                 var mountainPlainPosition2 = mountainPlain2.localPosition;
-                mountainPlainPosition2.x = theMountain1StartPosX;
+                mountainPlainPosition2.x = mountain1StartPosX;
                 mountainPlain2.localPosition = mountainPlainPosition2;
                 canMountain1 = false;
                 canMountain2 = true;
@@ -61,10 +59,9 @@ public class MountainPlane : MonoBehaviour
                 {
                     canMountain2 = false;
                     canMountain1 = true;
-                    var theMountain1StartPosX2 = mountain1StartPosX;
-                    var mountainPlainPosition4 = mountainPlain2.localPosition;
-                    mountainPlainPosition4.x = theMountain1StartPosX2;
-                    mountainPlain2.localPosition = mountainPlainPosition4;
+                    var mountainPlainPosition2 = mountainPlain2.localPosition;
+                    mountainPlainPosition2.x = mountain1StartPosX;
+                    mountainPlain2.localPosition = mountainPlainPosition2;
                     mountain2isRight = false;
                     mountain1isRight = true;
                 }
@@ -76,10 +73,9 @@ public class MountainPlane : MonoBehaviour
             {
                 if ((!(mountainPlain1.localPosition.x > mountain1StartPosX) && canMountain2))
                 {
-                    var theMountain2StartPosX3 = mountain2StartPosX;
-                    var mountainPlainPosition6 = mountainPlain2.localPosition;
-                    mountainPlainPosition6.x = theMountain2StartPosX3;
-                    mountainPlain2.localPosition = mountainPlainPosition6;
+                    var mountainPlainPosition2 = mountainPlain2.localPosition;
+                    mountainPlainPosition2.x = mountain2StartPosX;
+                    mountainPlain2.localPosition = mountainPlainPosition2;
                     mountain1isRight = false;
                     mountain2isRight = true;
                     canMountain2 = false;
@@ -89,10 +85,9 @@ public class MountainPlane : MonoBehaviour
                 {
                     if ((!(mountainPlain2.localPosition.x > mountain2StartPosX) && canMountain1 && mountain1isRight))
                     {
-                        var theMountain2StartPosX2 = mountain2StartPosX;
-                        var mountainPlainPosition8 = mountainPlain1.localPosition;
-                        mountainPlainPosition8.x = theMountain2StartPosX2;
-                        mountainPlain1.localPosition = mountainPlainPosition8;
+                        var mountainPlainPosition = mountainPlain1.localPosition;
+                        mountainPlainPosition.x = mountain2StartPosX;
+                        mountainPlain1.localPosition = mountainPlainPosition;
                         mountain1isRight = false;
                         mountain2isRight = true;
                     }

@@ -34,27 +34,23 @@ public class ScrolingFloor : MonoBehaviour
         // between them constant.
         if ((!(wallLeft1.localPosition.y < wallLeft2EndPos.localPosition.y)))
         {
-            var theWallLeft1StartPosY = wallLeft1StartPos.localPosition.y;
             var wallLeftPosition = wallLeft1.localPosition;
-            wallLeftPosition.y = theWallLeft1StartPosY;
+            wallLeftPosition.y = wallLeft1StartPos.localPosition.y;
             wallLeft1.localPosition = wallLeftPosition;
-            var theWallLeft2StartPosY = wallLeft2StartPos.localPosition.y;
             var wallLeftPosition2 = wallLeft2.localPosition;
-            wallLeftPosition2.y = theWallLeft2StartPosY;
+            wallLeftPosition2.y = wallLeft2StartPos.localPosition.y;
             wallLeft2.localPosition = wallLeftPosition2;
         }
         // This check uses world x, not local y. When wall 2 is at the end marker's x or left of
         // it, the two walls swap start positions.
         if ((!(wallLeft2.position.x > wallLeft2EndPos.position.x)))
         {
-            var theWallLeft1StartPosX = wallLeft1StartPos.position.x;
-            var wallLeftPosition4 = wallLeft2.position;
-            wallLeftPosition4.x = theWallLeft1StartPosX;
-            wallLeft2.position = wallLeftPosition4;
-            var theWallLeft2StartPosX = wallLeft2StartPos.position.x;
-            var wallLeftPosition6 = wallLeft1.position;
-            wallLeftPosition6.x = theWallLeft2StartPosX;
-            wallLeft1.position = wallLeftPosition6;
+            var wallLeftPosition2 = wallLeft2.position;
+            wallLeftPosition2.x = wallLeft1StartPos.position.x;
+            wallLeft2.position = wallLeftPosition2;
+            var wallLeftPosition = wallLeft1.position;
+            wallLeftPosition.x = wallLeft2StartPos.position.x;
+            wallLeft1.position = wallLeftPosition;
         }
     }
 

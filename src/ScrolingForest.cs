@@ -87,30 +87,18 @@ public class ScrolingForest : MonoBehaviour
 		this.flappyForestStart = (Transform)GameObject.Find("FlappyForest/FlappyForestStart").GetComponent(typeof(Transform));
 		this.flappyForestEnd = (Transform)GameObject.Find("FlappyForest/FlappyForestEnd").GetComponent(typeof(Transform));
 		// Initial heights use -3 to 4.8, a narrower band than the -3.8 to 5.5 used after wrapping.
-		float y = UnityEngine.Random.Range(-3f, 4.8f);
-		Vector3 position = this.flappyForest1.position;
-		float y3;
-		position.y = y3 = y;
-		Vector3 position3;
-		this.flappyForest1.position = position3 = position;
-		float y2 = UnityEngine.Random.Range(-3f, 4.8f);
+		Vector3 position1 = this.flappyForest1.position;
+		position1.y = UnityEngine.Random.Range(-3f, 4.8f);
+		this.flappyForest1.position = position1;
 		Vector3 position2 = this.flappyForest2.position;
-		float y4;
-		position2.y = y4 = y2;
-		Vector3 position4;
-		this.flappyForest2.position = position4 = position2;
-		float y5 = UnityEngine.Random.Range(-3f, 4.8f);
-		Vector3 position5 = this.flappyForest3.position;
-		float y7;
-		position5.y = y7 = y5;
-		Vector3 position7;
-		this.flappyForest3.position = position7 = position5;
-		float y6 = UnityEngine.Random.Range(-3f, 4.8f);
-		Vector3 position6 = this.flappyForest4.position;
-		float y8;
-		position6.y = y8 = y6;
-		Vector3 position8;
-		this.flappyForest4.position = position8 = position6;
+		position2.y = UnityEngine.Random.Range(-3f, 4.8f);
+		this.flappyForest2.position = position2;
+		Vector3 position3 = this.flappyForest3.position;
+		position3.y = UnityEngine.Random.Range(-3f, 4.8f);
+		this.flappyForest3.position = position3;
+		Vector3 position4 = this.flappyForest4.position;
+		position4.y = UnityEngine.Random.Range(-3f, 4.8f);
+		this.flappyForest4.position = position4;
 		// Needs exactly one object tagged Player carrying a FlappyEagleScript, which receives the
 		// score calls.
 		this.playerTransform = (Transform)GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(Transform));
@@ -154,88 +142,61 @@ public class ScrolingForest : MonoBehaviour
 		this.flappyForest4.position = this.flappyForest4.position + new Vector3(-Time.deltaTime * this.forestSpeed, 0f, 0f);
 		if (this.flappyForest1.position.x <= this.flappyForestEnd.position.x)
 		{
-			float x = this.flappyForestStart.position.x;
 			Vector3 position = this.flappyForest1.position;
-			float x3;
-			position.x = x3 = x;
-			Vector3 position3;
-			this.flappyForest1.position = position3 = position;
+			position.x = this.flappyForestStart.position.x;
+			this.flappyForest1.position = position;
 			// While the mode is -1, a wrapped obstacle gets a whole-number height of -1, 0 or 1;
 			// Range(-1, 2) with ints never returns 2.
 			if (this.nmbOfFoorForestsPassedTmp != -1)
 			{
-				float y = UnityEngine.Random.Range(-3.8f, 5.5f);
 				Vector3 position2 = this.flappyForest1.position;
-				float y3;
-				position2.y = y3 = y;
-				Vector3 position4;
-				this.flappyForest1.position = position4 = position2;
+				position2.y = UnityEngine.Random.Range(-3.8f, 5.5f);
+				this.flappyForest1.position = position2;
 			}
 			else
 			{
-				int num = UnityEngine.Random.Range(-1, 2);
-				Vector3 position5 = this.flappyForest1.position;
-				float y4;
-				position5.y = y4 = (float)num;
-				Vector3 position6;
-				this.flappyForest1.position = position6 = position5;
+				Vector3 position2 = this.flappyForest1.position;
+				position2.y = UnityEngine.Random.Range(-1, 2);
+				this.flappyForest1.position = position2;
 			}
 			// Clearing the flag on wrap lets the same obstacle score again on its next pass.
 			this.flappyForest1PassedPlayer = false;
 		}
 		if (this.flappyForest2.position.x <= this.flappyForestEnd.position.x)
 		{
-			float x2 = this.flappyForestStart.position.x;
-			Vector3 position7 = this.flappyForest2.position;
-			float x4;
-			position7.x = x4 = x2;
-			Vector3 position9;
-			this.flappyForest2.position = position9 = position7;
+			Vector3 position = this.flappyForest2.position;
+			position.x = this.flappyForestStart.position.x;
+			this.flappyForest2.position = position;
 			if (this.nmbOfFoorForestsPassedTmp != -1)
 			{
-				float y2 = UnityEngine.Random.Range(-3.8f, 5.5f);
-				Vector3 position8 = this.flappyForest2.position;
-				float y5;
-				position8.y = y5 = y2;
-				Vector3 position10;
-				this.flappyForest2.position = position10 = position8;
+				Vector3 position2 = this.flappyForest2.position;
+				position2.y = UnityEngine.Random.Range(-3.8f, 5.5f);
+				this.flappyForest2.position = position2;
 			}
 			else
 			{
-				int num2 = UnityEngine.Random.Range(-1, 2);
-				Vector3 position11 = this.flappyForest2.position;
-				float y6;
-				position11.y = y6 = (float)num2;
-				Vector3 position12;
-				this.flappyForest2.position = position12 = position11;
+				Vector3 position2 = this.flappyForest2.position;
+				position2.y = UnityEngine.Random.Range(-1, 2);
+				this.flappyForest2.position = position2;
 			}
 			this.flappyForest2PassedPlayer = false;
 		}
 		if (this.flappyForest3.position.x <= this.flappyForestEnd.position.x)
 		{
-			float x3 = this.flappyForestStart.position.x;
-			Vector3 position13 = this.flappyForest3.position;
-			float x5;
-			position13.x = x5 = x3;
-			Vector3 position15;
-			this.flappyForest3.position = position15 = position13;
+			Vector3 position = this.flappyForest3.position;
+			position.x = this.flappyForestStart.position.x;
+			this.flappyForest3.position = position;
 			if (this.nmbOfFoorForestsPassedTmp != -1)
 			{
-				float y3 = UnityEngine.Random.Range(-3.8f, 5.5f);
-				Vector3 position14 = this.flappyForest3.position;
-				float y7;
-				position14.y = y7 = y3;
-				Vector3 position16;
-				this.flappyForest3.position = position16 = position14;
+				Vector3 position2 = this.flappyForest3.position;
+				position2.y = UnityEngine.Random.Range(-3.8f, 5.5f);
+				this.flappyForest3.position = position2;
 			}
 			else
 			{
-				int num3 = UnityEngine.Random.Range(-1, 2);
-				Vector3 position17 = this.flappyForest3.position;
-				float y8;
-				position17.y = y8 = (float)num3;
-				Vector3 position18;
-				this.flappyForest3.position = position18 = position17;
+				Vector3 position2 = this.flappyForest3.position;
+				position2.y = UnityEngine.Random.Range(-1, 2);
+				this.flappyForest3.position = position2;
 			}
 			this.flappyForest3PassedPlayer = false;
 		}
@@ -243,44 +204,29 @@ public class ScrolingForest : MonoBehaviour
 		// both counters and changes the animations.
 		if (this.flappyForest4.position.x <= this.flappyForestEnd.position.x)
 		{
-			float x4 = this.flappyForestStart.position.x;
-			Vector3 position19 = this.flappyForest4.position;
-			float x6;
-			position19.x = x6 = x4;
-			Vector3 position21;
-			this.flappyForest4.position = position21 = position19;
+			Vector3 position = this.flappyForest4.position;
+			position.x = this.flappyForestStart.position.x;
+			this.flappyForest4.position = position;
 			if (this.nmbOfFoorForestsPassedTmp != -1)
 			{
-				float y4 = UnityEngine.Random.Range(-3.8f, 5.5f);
-				Vector3 position20 = this.flappyForest4.position;
-				float newY;
-				position20.y = newY = y4;
-				Vector3 newPosition;
-				this.flappyForest4.position = newPosition = position20;
+				Vector3 position2 = this.flappyForest4.position;
+				position2.y = UnityEngine.Random.Range(-3.8f, 5.5f);
+				this.flappyForest4.position = position2;
 			}
 			else
 			{
-				int num4 = UnityEngine.Random.Range(-1, 2);
-				Vector3 position22 = this.flappyForest4.position;
-				float newY3;
-				position22.y = newY3 = (float)num4;
-				Vector3 newPosition3;
-				this.flappyForest4.position = newPosition3 = position22;
+				Vector3 position2 = this.flappyForest4.position;
+				position2.y = UnityEngine.Random.Range(-1, 2);
+				this.flappyForest4.position = position2;
 			}
 			this.flappyForest4PassedPlayer = false;
 			// Int Range(2, 9) gives an x from 2 to 8.
-			int num5 = UnityEngine.Random.Range(2, 9);
-			Vector3 position23 = this.flappyBaloonFish.position;
-			float x7;
-			position23.x = x7 = (float)num5;
-			Vector3 position24;
-			this.flappyBaloonFish.position = position24 = position23;
-			int newY2 = -10;
-			Vector3 position25 = this.flappyBaloonFish.position;
-			float y9;
-			position25.y = y9 = (float)newY2;
-			Vector3 position26;
-			this.flappyBaloonFish.position = position26 = position25;
+			Vector3 fishPosition = this.flappyBaloonFish.position;
+			fishPosition.x = UnityEngine.Random.Range(2, 9);
+			this.flappyBaloonFish.position = fishPosition;
+			Vector3 fishPosition2 = this.flappyBaloonFish.position;
+			fishPosition2.y = -10;
+			this.flappyBaloonFish.position = fishPosition2;
 			// Must increment before ChangeForestAnimation, which reads both counters to choose the
 			// branch and the clips to play.
 			this.totalNmbOfFoorForestsPassed++;
@@ -333,43 +279,31 @@ public class ScrolingForest : MonoBehaviour
 		if (this.nmbOfFoorForestsPassedTmp >= 1)
 		{
 			this.flappyforest23AnimSpeed *= 1.1f;
-			int num = UnityEngine.Random.Range(-1, 2);
-			Vector3 position = this.flappyForest1.position;
-			float y;
-			position.y = y = (float)num;
-			Vector3 position3;
-			this.flappyForest1.position = position3 = position;
-			int num2 = UnityEngine.Random.Range(-1, 2);
+			Vector3 position1 = this.flappyForest1.position;
+			position1.y = UnityEngine.Random.Range(-1, 2);
+			this.flappyForest1.position = position1;
 			Vector3 position2 = this.flappyForest2.position;
-			float y2;
-			position2.y = y2 = (float)num2;
-			Vector3 position4;
-			this.flappyForest2.position = position4 = position2;
-			int num3 = UnityEngine.Random.Range(-1, 2);
-			Vector3 position5 = this.flappyForest3.position;
-			float y3;
-			position5.y = y3 = (float)num3;
-			Vector3 position6;
-			this.flappyForest3.position = position6 = position5;
-			int num4 = UnityEngine.Random.Range(-1, 2);
-			Vector3 position7 = this.flappyForest4.position;
-			float y4;
-			position7.y = y4 = (float)num4;
-			Vector3 position8;
-			this.flappyForest4.position = position8 = position7;
+			position2.y = UnityEngine.Random.Range(-1, 2);
+			this.flappyForest2.position = position2;
+			Vector3 position3 = this.flappyForest3.position;
+			position3.y = UnityEngine.Random.Range(-1, 2);
+			this.flappyForest3.position = position3;
+			Vector3 position4 = this.flappyForest4.position;
+			position4.y = UnityEngine.Random.Range(-1, 2);
+			this.flappyForest4.position = position4;
 			// Setting -1 also makes wrapped obstacles use whole-number heights until the next
 			// cycle turns it back to 0.
 			this.nmbOfFoorForestsPassedTmp = -1;
 			// Forests 2 and 4 run their clips at double speed to vary the motion between
 			// neighbours.
-			this.flappyForest1.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * (float)1;
-			this.flappyForest2.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * (float)2;
-			this.flappyForest3.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * (float)1;
-			this.flappyForest4.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * (float)2;
+			this.flappyForest1.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * 1;
+			this.flappyForest2.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * 2;
+			this.flappyForest3.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * 1;
+			this.flappyForest4.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * 2;
 			this.flappyForest1.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed;
-			this.flappyForest2.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed * (float)2;
+			this.flappyForest2.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed * 2;
 			this.flappyForest3.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed;
-			this.flappyForest4.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed * (float)2;
+			this.flappyForest4.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed * 2;
 			// At total 2 forest 2 keeps no clip playing, matching its idle start in Awake.
 			if (this.totalNmbOfFoorForestsPassed == 2)
 			{
@@ -388,38 +322,26 @@ public class ScrolingForest : MonoBehaviour
 		else
 		{
 			this.flappyforest11AnimSpeed *= 1.15f;
-			float num5 = UnityEngine.Random.Range(-3.8f, 5.5f);
-			Vector3 position9 = this.flappyForest1.position;
-			float y5;
-			position9.y = y5 = num5;
-			Vector3 position11;
-			this.flappyForest1.position = position11 = position9;
-			float num6 = UnityEngine.Random.Range(-3.8f, 5.5f);
-			Vector3 position10 = this.flappyForest2.position;
-			float y6;
-			position10.y = y6 = num6;
-			Vector3 position12;
-			this.flappyForest2.position = position12 = position10;
-			float num7 = UnityEngine.Random.Range(-3.8f, 5.5f);
-			Vector3 position13 = this.flappyForest3.position;
-			float y7;
-			position13.y = y7 = num7;
-			Vector3 position14;
-			this.flappyForest3.position = position14 = position13;
-			float num8 = UnityEngine.Random.Range(-3.8f, 5.5f);
-			Vector3 position15 = this.flappyForest4.position;
-			float y8;
-			position15.y = y8 = num8;
-			Vector3 position16;
-			this.flappyForest4.position = position16 = position15;
+			Vector3 position1 = this.flappyForest1.position;
+			position1.y = UnityEngine.Random.Range(-3.8f, 5.5f);
+			this.flappyForest1.position = position1;
+			Vector3 position2 = this.flappyForest2.position;
+			position2.y = UnityEngine.Random.Range(-3.8f, 5.5f);
+			this.flappyForest2.position = position2;
+			Vector3 position3 = this.flappyForest3.position;
+			position3.y = UnityEngine.Random.Range(-3.8f, 5.5f);
+			this.flappyForest3.position = position3;
+			Vector3 position4 = this.flappyForest4.position;
+			position4.y = UnityEngine.Random.Range(-3.8f, 5.5f);
+			this.flappyForest4.position = position4;
 			this.flappyForest1.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed;
-			this.flappyForest2.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed * (float)2;
+			this.flappyForest2.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed * 2;
 			this.flappyForest3.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed;
-			this.flappyForest4.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed * (float)2;
-			this.flappyForest1.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * (float)1;
-			this.flappyForest2.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * (float)2;
-			this.flappyForest3.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * (float)1;
-			this.flappyForest4.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * (float)2;
+			this.flappyForest4.gameObject.animation["flappyforest11"].speed = this.flappyforest11AnimSpeed * 2;
+			this.flappyForest1.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * 1;
+			this.flappyForest2.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * 2;
+			this.flappyForest3.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * 1;
+			this.flappyForest4.gameObject.animation["flappyforest23"].speed = this.flappyforest23AnimSpeed * 2;
 			// At total 3 forest 2 again gets no clip.
 			if (this.totalNmbOfFoorForestsPassed == 3)
 			{
