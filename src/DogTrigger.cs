@@ -19,9 +19,7 @@ public class DogTrigger : MonoBehaviour {
 	public float defaultDogTransformPositionX;
 	
 	private void Awake() {
-		float Position1 = transform.position.x;
-		
-		defaultDogTransformPositionX = Position1;
+		defaultDogTransformPositionX = transform.position.x;
 		cartoonPow.animation["pow"].speed=2;
 		// The clip plays at double speed, so it finishes in half its length; this waits 5% longer.
 		// For example, a 2 s clip plays in 1 s and the wait is 1.05 s.
@@ -69,32 +67,28 @@ public class DogTrigger : MonoBehaviour {
 				
 				cartoonPow.animation.Play ("pow");
 				
-				int healthVarium=15;
 				Vector3 pos = dogTransform.position;
 				// The dog is moved to world x = 15 at once, before the wait.
-				pos.x = healthVarium;
+				pos.x = 15;
 				dogTransform.position = pos;
 				
 				yield return new WaitForSeconds(cartoonPowAnimTime);
 				
-				int Position2=100;
 				Vector3 pos2 = cartoonPow.position;
 				// Parks the pow at x = 100 once the wait ends.
-				pos2.x = Position2;
+				pos2.x = 100;
 				cartoonPow.position = pos2;
 				
 				print ("move dog after Collision power");
 				
 				//move dog far back another time 
-				float yPosition = dogTransform.position.y + Random.Range (150, 200);
 				Vector3 height = dogTransform.position; 
-				height.y = yPosition;
+				height.y = dogTransform.position.y + Random.Range (150, 200);
 				dogTransform.position = height;
 				
-				float yPosition2=defaultDogTransformPositionX;				
-				Vector3 height2 = dogTransform.position; 
-				height2.x = yPosition2;
-				dogTransform.position = height2;
+				Vector3 startPosition = dogTransform.position; 
+				startPosition.x = defaultDogTransformPositionX;
+				dogTransform.position = startPosition;
 			}
 			yield break;
 		}

@@ -359,22 +359,21 @@ public class JetGameManager : MonoBehaviour {
 		Vector3 tempPickUpPosZ=pickUpPool[k1].pickUpsTransform[i].position;
 		tempPickUpPosZ.z=tempPosZForCoin;
 		pickUpPool[k1].pickUpsTransform[i].position=tempPickUpPosZ;
-		BoxCollider tempPickUpSphere = null;
 		// Every coin must carry a BoxCollider; without one the lines below throw.
-		tempPickUpSphere = pickUpPool[k1].pickUpsTransform[i].gameObject.GetComponent(typeof(BoxCollider)) as BoxCollider;
+		BoxCollider tempPickUpBox = pickUpPool[k1].pickUpsTransform[i].gameObject.GetComponent(typeof(BoxCollider)) as BoxCollider;
 
 		
 		// Shifting the center to -2.1 with height 3 extends the box below the coin so the magnet
 		// reaches it earlier.
 		var tempPickUpBox1ACenterY=-2.1f;
-		var tempPickUpBox1ACenter=tempPickUpSphere.center;
+		var tempPickUpBox1ACenter=tempPickUpBox.center;
 		tempPickUpBox1ACenter.y=tempPickUpBox1ACenterY;
-		tempPickUpSphere.center=tempPickUpBox1ACenter;
+		tempPickUpBox.center=tempPickUpBox1ACenter;
 		
 		var tempPickUpBox1ASizeY=3;
-		var tempPickUpBox1ASize=tempPickUpSphere.size;
+		var tempPickUpBox1ASize=tempPickUpBox.size;
 		tempPickUpBox1ASize.y=tempPickUpBox1ASizeY;
-		tempPickUpSphere.size=tempPickUpBox1ASize;
+		tempPickUpBox.size=tempPickUpBox1ASize;
 		}
 		
 		}

@@ -29,11 +29,9 @@ public class Joystick3Djs : MonoBehaviour {
 	public void  Awake (){
 		joyCol = (Collider)bg.GetComponent(typeof(Collider));
 
-		bool cameraB=false;
-
 		// False picks GUICamera and true picks Main Camera. All touch rays are cast from this
 		// camera.
-		if(isMainCamera==cameraB)
+		if(isMainCamera==false)
 		cam = GameObject.Find("GUICamera").GetComponent(typeof(Camera)) as Camera;
 		else
 		cam = GameObject.Find("Main Camera").GetComponent(typeof(Camera)) as Camera;	
@@ -83,12 +81,12 @@ public class Joystick3Djs : MonoBehaviour {
 				// finger sliding onto it later is ignored.
 				if (touch.phase == TouchPhase.Began) {
 					// Make a ray between the camera and the touch world point
-					Ray hit = cam.ScreenPointToRay(touch.position);
+					Ray touchRay = cam.ScreenPointToRay(touch.position);
 					
 					// Ray raycast to the raycasthit
-					RaycastHit Hit = new RaycastHit();
+					RaycastHit rayHit = new RaycastHit();
 					
-					if (joyCol.Raycast(hit, out Hit, Mathf.Infinity) && Hit.collider == joyCol){
+					if (joyCol.Raycast(touchRay, out rayHit, Mathf.Infinity) && rayHit.collider == joyCol){
 						validy = true;
 					}
 				}
@@ -107,7 +105,7 @@ public class Joystick3Djs : MonoBehaviour {
 						// so the knob stays on the pad plane.
 						Vector3 pos = cam.ScreenToWorldPoint(new Vector3(touch.position.x,touch.position.y,1));
 						joystick.transform.position = pos;
-						joystick.transform.localPosition = new Vector3((float)joystick.transform.localPosition.x,(float)joystick.transform.localPosition.y,(float)0);
+						joystick.transform.localPosition = new Vector3(joystick.transform.localPosition.x,joystick.transform.localPosition.y,0);
 						
 						// Keeps the knob within radius of the pad centre.
 						joystick.transform.localPosition = Vector3.ClampMagnitude (joystick.transform.localPosition, radius);
@@ -120,8 +118,8 @@ public class Joystick3Djs : MonoBehaviour {
 					
 				}
 
-				Ray Raycasthit = cam.ScreenPointToRay(touch.position);
-				Debug.DrawRay(Raycasthit.origin,Raycasthit.direction*100,Color.yellow);
+				Ray debugRay = cam.ScreenPointToRay(touch.position);
+				Debug.DrawRay(debugRay.origin,debugRay.direction*100,Color.yellow);
 			}
 		}
 	

@@ -416,8 +416,8 @@ public class PlayerControllerJS : MonoBehaviour
                 else {
                     // Force grows with the square of the smoothed tilt. For example, tilt 0.5
                     // gives 0.25 × thrust power × 800 × deltaTime.
-                    float num = jetRight.thrustPower * Mathf.Abs(x * x) * 800 * Time.deltaTime;
-                    transform.rigidbody.AddForce(-Vector3.right * Mathf.Clamp(num, num, 60), ForceMode.Impulse);
+                    float leftForce = jetRight.thrustPower * Mathf.Abs(x * x) * 800 * Time.deltaTime;
+                    transform.rigidbody.AddForce(-Vector3.right * Mathf.Clamp(leftForce, leftForce, 60), ForceMode.Impulse);
                 }
                 if (this.rigidbody.velocity.x < minVelocityX) this.rigidbody.velocity = new Vector3(minVelocityX, this.rigidbody.velocity.y, this.rigidbody.velocity.z);
                 else rb.drag = 5.0f;
@@ -426,11 +426,11 @@ public class PlayerControllerJS : MonoBehaviour
             if (GetAxisH > 0.1f || isRightSwipe) {
                 if (isRightSwipe) transform.rigidbody.AddForce(Vector3.right * jetLeft.thrustPower * jetLeftRightForceMultiplier * 10f * Time.deltaTime, ForceMode.Impulse);
                 else {
-                    float num2 = jetLeft.thrustPower * Mathf.Abs(x * x) * 800 * Time.deltaTime;
+                    float rightForce = jetLeft.thrustPower * Mathf.Abs(x * x) * 800 * Time.deltaTime;
                     // Tilt-right force is held between 30 and 80, so even a slight tilt past the
                     // 0.1 dead zone gives a push of at least 30.
-                    float num3 = Mathf.Clamp(num2, 30, 80);
-                    transform.rigidbody.AddForce(Vector3.right * num3, ForceMode.Impulse);
+                    float clampedRightForce = Mathf.Clamp(rightForce, 30, 80);
+                    transform.rigidbody.AddForce(Vector3.right * clampedRightForce, ForceMode.Impulse);
                 }
                 if (this.rigidbody.velocity.x > maxVelocityX) this.rigidbody.velocity = new Vector3(maxVelocityX, this.rigidbody.velocity.y, this.rigidbody.velocity.z);
                 jetLeft.thrustEnabled = true;
@@ -441,7 +441,7 @@ public class PlayerControllerJS : MonoBehaviour
     public virtual void OnCollisionEnter (Collision collision) {
         // Impact strength is capped at 10 and scaled to a 0..1 fraction of the source volume. For
         // example, a magnitude of 5 plays at half volume.
-        float num = audio.volume * Mathf.Min(10f, collision.impactForceSum.magnitude) / 10f;
-        audio.PlayOneShot(audio.clip, num);
+        float volume = audio.volume * Mathf.Min(10f, collision.impactForceSum.magnitude) / 10f;
+        audio.PlayOneShot(audio.clip, volume);
     }    
 }

@@ -8,14 +8,11 @@ public class WallTrigger : MonoBehaviour {
 		
 	}
 
-	/// <summary>
-	/// The parameter named player hides the player field; the tag check reads the exiting collider.
-	/// </summary>
-	private void OnTriggerExit(Collider player)
+	private void OnTriggerExit(Collider coll)
     { 
-        if (player.gameObject.tag == "Player")
+        if (coll.gameObject.tag == "Player")
         {
-			(player.gameObject.GetComponent(typeof(JetGameManager)) as JetGameManager).MoveLeftWAll(firstWall);
+			(coll.gameObject.GetComponent(typeof(JetGameManager)) as JetGameManager).MoveLeftWAll(firstWall);
 		}
     }
 }
