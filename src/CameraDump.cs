@@ -29,10 +29,9 @@ public class CameraDump : MonoBehaviour {
 
   
 	public void  Awake (){
-		bool trueBool=true;
 		// Car mode follows the root Player object; otherwise the camera follows the nested
 		// side-scroller player.
-		if(carCamera==trueBool)
+		if(carCamera)
 		targetGameObject = GameObject.Find("Player");
 		else
 		targetGameObject = GameObject.Find("Player/2D Side Scroller/Player");

@@ -66,7 +66,7 @@ public class GameControl : MonoBehaviour
 			this.stazaInstantiate1.position = this.staza1InstantiatePos.position;
 		}
 		// Int Range(15, 25) picks a whole pose time from 15 to 24 seconds into the idle clip.
-		int num = UnityEngine.Random.Range(15, 25);
+		int poseTime = UnityEngine.Random.Range(15, 25);
 		this.staza = GameObject.Find("STAZA1prefab/3D Cinema terrain 10 animation");
 		this.stazaTop = GameObject.Find("STAZA1prefab/3D Cinema terrain 10 animationTOP");
 		this.updateMeshTime = Time.time + this.updateMeshTimeSacekaj;
@@ -74,14 +74,14 @@ public class GameControl : MonoBehaviour
 		// disabled so the pose stays frozen.
 		this.staza.animation["idle"].enabled = true;
 		this.staza.animation["idle"].weight = 1f;
-		this.staza.animation["idle"].time = (float)num;
+		this.staza.animation["idle"].time = poseTime;
 		this.staza.animation["idle"].speed = 0f;
 		this.staza.animation.Sample();
 		this.staza.animation["idle"].enabled = false;
 		this.stazaTop.animation["idle"].enabled = true;
 		this.stazaTop.animation["idle"].weight = 1f;
 		// The top mesh takes the same time as the base so both layers of a segment match.
-		this.stazaTop.animation["idle"].time = (float)num;
+		this.stazaTop.animation["idle"].time = poseTime;
 		this.stazaTop.animation["idle"].speed = 0f;
 		this.stazaTop.animation.Sample();
 		this.stazaTop.animation["idle"].enabled = false;
@@ -97,17 +97,17 @@ public class GameControl : MonoBehaviour
 		this.stazaInstantiate2.position = this.staza2InstantiatePos.position;
 		this.staza2 = GameObject.Find("STAZA2prefab/3D Cinema terrain 10 animation");
 		this.stazaTop2 = GameObject.Find("STAZA2prefab/3D Cinema terrain 10 animationTOP");
-		int num = UnityEngine.Random.Range(15, 25);
+		int poseTime = UnityEngine.Random.Range(15, 25);
 		this.updateMeshTime = Time.time + this.updateMeshTimeSacekaj;
 		this.staza2.animation["idle"].enabled = true;
 		this.staza2.animation["idle"].weight = 1f;
-		this.staza2.animation["idle"].time = (float)num;
+		this.staza2.animation["idle"].time = poseTime;
 		this.staza2.animation["idle"].speed = 0f;
 		this.staza2.animation.Sample();
 		this.staza2.animation["idle"].enabled = false;
 		this.stazaTop2.animation["idle"].enabled = true;
 		this.stazaTop2.animation["idle"].weight = 1f;
-		this.stazaTop2.animation["idle"].time = (float)num;
+		this.stazaTop2.animation["idle"].time = poseTime;
 		this.stazaTop2.animation["idle"].speed = 0f;
 		this.stazaTop2.animation.Sample();
 		this.stazaTop2.animation["idle"].enabled = false;

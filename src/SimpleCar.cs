@@ -47,9 +47,9 @@ public class SimpleCar : MonoBehaviour {
 		wheels[1] = GameObject.Find("Player/TireBack/TireBack").GetComponent(typeof(Transform)) as Transform;
 
 		//setanje pozicije kotaèa (potencijalni problem) sijeèe se collider na prednjem kotaèu
-		Vector3 position= new Vector3(0,-90, 0);
+		Vector3 angles= new Vector3(0,-90, 0);
 		Quaternion orientation= wheels[0].localRotation;
-		orientation.eulerAngles=position;
+		orientation.eulerAngles=angles;
 		wheels[0].localRotation =orientation;
 		
 		//graphics gumica za rotiranje
@@ -80,8 +80,8 @@ public class SimpleCar : MonoBehaviour {
 		else if (moveTouchPad.localPosition.x<0 ) { //brzina motora
 			// Negated so a leftward stick gives positive torque, e.g. x = -0.5 with drive 100
 			// gives 50.
-			float min=-moveTouchPad.localPosition.x*drive;
-			colls[1].motorTorque = min; 
+			float motorTorque=-moveTouchPad.localPosition.x*drive;
+			colls[1].motorTorque = motorTorque; 
 			colls[1].brakeTorque = 0;
 			//Auto pojacavanje zvuka
 			if (audio.pitch < 5){
@@ -92,8 +92,8 @@ public class SimpleCar : MonoBehaviour {
 		}
 		//braking
 		else if (moveTouchPad.localPosition.x>0){ 
-			float maks=moveTouchPad.localPosition.x*bcdrive;
-			colls[1].brakeTorque = maks;
+			float brakeTorque=moveTouchPad.localPosition.x*bcdrive;
+			colls[1].brakeTorque = brakeTorque;
 			colls[1].motorTorque = 0;
 			//Auto smanjivanje zvuka 
 			if (audio.pitch > startingPitch){
